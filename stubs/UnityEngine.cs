@@ -192,7 +192,7 @@ namespace UnityEngine {
 
 		public static void Step (float seconds) {
 			Time.deltaTime = seconds * Time.timeScale;
-			var scripts = objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<MonoBehaviour> ()).Where (s => s.enabled).ToList ();
+			var scripts = objects.SelectMany (o => o.components.OfType<MonoBehaviour> ()).Where (Live).ToList ();
 			foreach (var s in scripts.Where (Live)) {
 				if (!s.started) {
 					s.started = true;
