@@ -35,10 +35,11 @@ public class Jumpscare : MonoBehaviour {
 				GetComponent<SphereCollider> ().enabled = false;
 				StartCoroutine(colliderduzel());
 				GameObject.FindWithTag("MainCamera").GetComponent<Raycast>().HaveCamasirSuyu = false;
-				// Holding bleach spends it and sends the enemy back to walking toward hedef2.
+				// Holding bleach spends it and sends the enemy back to walking toward hedef2, patrolling again.
 				dusman.GetComponent<nesnetakip>().Target = GameObject.Find("hedef2").transform;
 				dusman.GetComponent<Animator>().runtimeAnimatorController = walkanim;
 				dusman.GetComponent<UnityEngine.AI.NavMeshAgent>().speed = 5.5f;
+				dusman.GetComponent<EnemyDolas>().enabled = true;
 				// This starts at 9, so the ninth fend-off brings the morning ending.
 				camasirsuyuleft = camasirsuyuleft - 1;
 				if (camasirsuyuleft == 0)

@@ -88,12 +88,14 @@ public class JobTests {
 		World ("look 90", "click");
 		Assert.True (O ("NotePanel").activeSelf);
 		Assert.False (C<FirstPersonController> ("Player").enabled || C<Raycast> ("Camera").enabled);
-		Do ("click");
+		Do ("wait 0.02", "click");
 		Assert.False (O ("NotePanel").activeSelf);
 		Assert.True (C<FirstPersonController> ("Player").enabled && C<Raycast> ("Camera").enabled);
-		Do ("click", "key Escape");
+		Do ("click", "wait 0.02", "key Escape");
 		Assert.False (O ("NotePanel").activeSelf);
 		Assert.True (C<Raycast> ("Camera").enabled);
+		Do ("look 45", "click");
+		Assert.False (C<FirstPersonController> ("Player").enabled);
 	}
 
 	[Fact]
@@ -200,6 +202,7 @@ public class JobTests {
 		Assert.Same (O ("hedef2").transform, C<nesnetakip> ("Enemy").Target);
 		Assert.Equal ("walk", C<Animator> ("Enemy").runtimeAnimatorController.name);
 		Assert.Equal (5.5f, C<NavMeshAgent> ("Enemy").speed);
+		Assert.True (C<EnemyDolas> ("Enemy").enabled);
 		Assert.Equal (8, scare.camasirsuyuleft);
 		Do ("click", "enter Jumpscare Player");
 		Assert.Equal (8, scare.camasirsuyuleft);
