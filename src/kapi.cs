@@ -36,12 +36,12 @@ public class kapi : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	if (acik == true) {
-			Quaternion hamit = Quaternion.Euler(acikx,aciky,acikz);
+			Quaternion acikAci = Quaternion.Euler(acikx,aciky,acikz);
 			// This eases out and slows near the target. Opening uses hiz and closing uses hiz2.
-			transform.localRotation = Quaternion.Slerp (transform.localRotation, hamit, hiz * Time.deltaTime);
+			transform.localRotation = Quaternion.Slerp (transform.localRotation, acikAci, hiz * Time.deltaTime);
 		} else {
-			Quaternion buddha = Quaternion.Euler(kapalix,kapaliy,kapaliz);
-			transform.localRotation = Quaternion.Slerp (transform.localRotation, buddha, hiz2 * Time.deltaTime);
+			Quaternion kapaliAci = Quaternion.Euler(kapalix,kapaliy,kapaliz);
+			transform.localRotation = Quaternion.Slerp (transform.localRotation, kapaliAci, hiz2 * Time.deltaTime);
 		}
 	}
 }
