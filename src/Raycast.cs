@@ -8,7 +8,6 @@ using UnityEngine.SceneManagement;
 public class Raycast : MonoBehaviour {
 
 	private	RaycastHit hit;
-    private kapi ki;
 	public Image Crosshair;
 	public bool HaveCamasirSuyu;
 	public GameObject maincamasirsuyu;
@@ -29,8 +28,7 @@ public class Raycast : MonoBehaviour {
 				{
 					if (Input.GetMouseButtonDown (0))
 					{
-						ki = hit.transform.gameObject.GetComponent<kapi>();
-						ki.kapiOynat();
+						hit.transform.gameObject.GetComponent<kapi>().kapiOynat();
 					}
 				}
 				else
